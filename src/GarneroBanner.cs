@@ -79,6 +79,17 @@ namespace GALVOTRO
         }
 
         /// <summary>
+        /// Sets the level, the text and its link area, then shows the banner.
+        /// </summary>
+        public void Show(GarneroBannerParams bannerParams)
+        {
+            SetLevel(bannerParams.GarneroBannerLevel);
+            BannerText.Text = bannerParams.Text;
+            BannerText.LinkArea = bannerParams.LinkArea;
+            Show();
+        }
+
+        /// <summary>
         /// All buttons share the static image list, so index selects the icon within it (0 is the
         /// close icon).
         /// </summary>
@@ -183,5 +194,12 @@ namespace GALVOTRO
         public string Text { get; set; }
 
         public LinkArea LinkArea { get; set; }
+    }
+
+    public enum GarneroBannerLevel
+    {
+        Error,
+        Warning,
+        Info
     }
 }

@@ -282,4 +282,23 @@ namespace GALVOTRO
             Invalidate();
         }
     }
+
+    public enum GarneroButtonGroup
+    {
+        Primary,
+        Secondary,
+        Sidebar,
+        TitleBar,
+        Embedded
+    }
+
+    public enum GarneroButtonState
+    {
+        Normal,
+        Hot,
+        HotSelected,
+        Pressed,
+        Disabled,
+        Defaulted
+    }
 }

@@ -133,4 +133,11 @@ namespace GALVOTRO
             this.MouseUp += (sender, args) => { MouseState = MouseState.HOVER; };
         }
     }
+
+    public enum MouseState
+    {
+        OUT,
+        HOVER,
+        DOWN
+    }
 }

@@ -40,7 +40,7 @@ namespace GALVOTRO
             get { return _comboBox.SelectedItem; }
             set { _comboBox.SelectedItem = value; }
         }
-        public ListBox.ObjectCollection Items { get { return _comboBox.Items; } }
+        public ComboBox.ObjectCollection Items { get { return _comboBox.Items; } }
         public event EventHandler TextChanged;
         public event EventHandler SelectedIndexChanged;
         public override void Refresh()
@@ -312,6 +312,23 @@ namespace GALVOTRO
             Size = new Size(150, 30);
             Load += GarneroComboBox_Load;
             ResumeLayout(false);
+        }
+    }
+
+    /// <summary>
+    /// An embedded button of a GarneroComboBox: its icons (null gives the three-dots icon, and a
+    /// hot icon the same as Icon) and its Click, raised when the button is pressed.
+    /// </summary>
+    public class GarneroButtonDefinition
+    {
+        public Image Icon { get; set; }
+        public Image HotIcon { get; set; }
+
+        public event EventHandler Click;
+
+        public void Button_Click(object sender, EventArgs e)
+        {
+            if (Click != null) { Click(this, e); }
         }
     }
 

@@ -44,6 +44,7 @@ namespace GALVOTRO
 
             Banner = new GarneroBanner();
             Controls.Add(Banner);
+            Banner.BringToFront();                      // Overlays the views area's top edge
         }
 
         // Must be visible to Debug and to create Dialogs with same attributes

@@ -73,4 +73,11 @@ namespace GALVOTRO
         private IContainer components;
         private Control _currentView;
     }
+
+    /// <summary>
+    /// Implemented by the library's caller on each view it shows; Show casts it to Control.
+    /// </summary>
+    public interface IGarneroView
+    {
+    }
 }

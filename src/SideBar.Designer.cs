@@ -165,4 +165,13 @@ namespace GALVOTRO
         public System.Drawing.Image NormalIcon { get; set; }
         public System.Drawing.Image HotIcon { get; set; }
     }
+
+    public enum GarneroSidebarCommonButton
+    {
+        Menu,
+        Home,
+        Settings,
+        About,
+        Help
+    }
 }

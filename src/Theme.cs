@@ -101,6 +101,9 @@ namespace GALVOTRO
 
                 SidebarBGC = Color.FromArgb(255, 50, 55, 63),
 
+                SecondaryButtonTC = Color.Black,
+                SecondaryButtonBC = Color.Black,
+
                 FontName = "Segoe UI",
             };
             theme.TitleBarFont = new Font(theme.FontName, SystemFonts.CaptionFont.Size, FontStyle.Regular);

@@ -58,4 +58,11 @@ namespace GALVOTRO
         public Font ListViewHeaderFont { get; set; }
         public Font ComboBoxFont { get; set; }
     }
+
+    public enum DefaultTheme
+    {
+        Windows,
+        Dark,
+        Light
+    }
 }
