@@ -16,12 +16,12 @@ namespace GALVOTRO.Tests
             {
                 form.Show();
                 form.ViewsArea.Show(new ViewsAreaTestsView());
-                form.Banner.Show(new GarneroBannerParams(GarneroBannerLevel.Warning, "Disk almost full. Details", new LinkArea(19, 7)));
+                form.Banner.Show(new GarneroBannerParams(GarneroBannerLevel.Warning, "Disk almost full. Details", new LinkArea(18, 7)));
 
                 Assert.True(form.Banner.Visible);
                 Assert.NotNull(form.Banner.Controls.OfType<PictureBox>().Single().Image);
                 Assert.Equal("Disk almost full. Details", form.Banner.BannerText.Text);
-                Assert.Equal(new LinkArea(19, 7), form.Banner.BannerText.LinkArea);
+                Assert.Equal(new LinkArea(18, 7), form.Banner.BannerText.LinkArea);
                 Assert.Same(form.Banner, form.GetChildAtPoint(form.Banner.Location + new Size(10, 10)));
 
                 ((Button)form.Banner.Controls["closeButton"]).PerformClick();
