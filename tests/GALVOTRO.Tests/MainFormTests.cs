@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
@@ -13,10 +12,7 @@ namespace GALVOTRO.Tests
         {
             public int HitTest(Point client)
             {
-                Cursor.Position = PointToScreen(client);
-                var message = Message.Create(Handle, 0x84, IntPtr.Zero, IntPtr.Zero);
-                WndProc(ref message);
-                return (int)message.Result;
+                return TestHelpers.HitTest(this, client, WndProc);
             }
 
             public Bitmap PaintBackground()

@@ -94,6 +94,28 @@ namespace GALVOTRO.Tests
             Assert.Equal(DialogResult.OK, result);
         }
 
+        private class Dialog : GarneroForm
+        {
+            public int HitTest(Point client)
+            {
+                return TestHelpers.HitTest(this, client, WndProc);
+            }
+        }
+
+        [Fact]
+        public void OnlyASizableDialogsEdgesResizeIt()
+        {
+            Theme.Initialize(DefaultTheme.Dark, Color.Red);
+            using (var dialog = new Dialog { Size = new Size(300, 200) })
+            {
+                dialog.Show();
+                Assert.Equal(10, dialog.HitTest(new Point(2, 100)));
+                Assert.Equal(17, dialog.HitTest(new Point(298, 198)));
+                dialog.Sizable = false;
+                Assert.InRange(dialog.HitTest(new Point(2, 100)), 0, 9);
+            }
+        }
+
         [Fact]
         public void UnsupportedButtonsThrow()
         {

@@ -15,8 +15,21 @@ namespace GALVOTRO.Tests
         }
     }
 
+    internal delegate void WndProcHandler(ref Message message);
+
     internal static class TestHelpers
     {
+        /// <summary>
+        /// What the window procedure answers WM_NCHITTEST with the cursor at a client point.
+        /// </summary>
+        public static int HitTest(Control control, Point client, WndProcHandler wndProc)
+        {
+            Cursor.Position = control.PointToScreen(client);
+            var message = Message.Create(control.Handle, 0x84, IntPtr.Zero, IntPtr.Zero);
+            wndProc(ref message);
+            return (int)message.Result;
+        }
+
         /// <summary>
         /// A plain form on screen holding the controls, so their handles exist.
         /// </summary>
