@@ -15,7 +15,7 @@ namespace GALVOTRO.Tests
             using (var form = new GarneroMainForm())
             {
                 form.Show();
-                form.ViewsArea.Show(new ViewsAreaTestsView());
+                form.ViewsArea.Show(new View());
                 form.Banner.Show(new GarneroBannerParams(GarneroBannerLevel.Warning, "Disk almost full. Details", new LinkArea(18, 7)));
 
                 Assert.True(form.Banner.Visible);
@@ -37,7 +37,7 @@ namespace GALVOTRO.Tests
             Assert.Throws<NotImplementedException>(() => banner.Show(new GarneroBannerParams((GarneroBannerLevel)99, "Text")));
         }
 
-        private class ViewsAreaTestsView : UserControl, IGarneroView
+        private class View : UserControl, IGarneroView
         {
         }
     }
