@@ -21,12 +21,15 @@ namespace GALVOTRO
             // derived from it.
             Height = _buttonHeight;
 
-            _buttonIconImageList = new ImageList
+            if (_buttonIconImageList == null)
             {
-                ColorDepth = ColorDepth.Depth32Bit,
-                ImageSize = new Size(16, 16)
-            };
-            _buttonIconImageList.Images.Add(Resources.close_16, Color.Transparent);
+                _buttonIconImageList = new ImageList
+                {
+                    ColorDepth = ColorDepth.Depth32Bit,
+                    ImageSize = new Size(16, 16)
+                };
+                _buttonIconImageList.Images.Add(Resources.close_16, Color.Transparent);
+            }
 
             // Banner Level
             _image = new PictureBox();

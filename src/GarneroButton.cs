@@ -270,9 +270,9 @@ namespace GALVOTRO
 
         private void ThemeButton_MouseMove(object sender, MouseEventArgs mevent)
         {
-            // Every move sets Hot, even while a button is held down. This overwrites Pressed if
-            // the mouse moves during a press.
-            _currentState = GarneroButtonState.Hot;
+            // A move sets Hot, except while a button is held down: a press stays Pressed.
+            if (_currentState != GarneroButtonState.Pressed)
+                _currentState = GarneroButtonState.Hot;
             Invalidate();
         }
 

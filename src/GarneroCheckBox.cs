@@ -25,7 +25,8 @@ namespace GALVOTRO
             int x = _margin+(controlSize-3) + _buffer;
             string displayText = MiscHelper.GetDisplayText(Text);
             // The height is always 17, whatever proposedSize asks for.
-            return new Size(x+(int)CreateGraphics().MeasureString(displayText, Theme.Current.TextFont).Width, controlSize);
+            using (var graphics = CreateGraphics())
+                return new Size(x+(int)graphics.MeasureString(displayText, Theme.Current.TextFont).Width, controlSize);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -69,7 +70,8 @@ namespace GALVOTRO
             }
             
             if (!Checked)
-                g.DrawRectangle(new Pen(checkColor, 1), checkRect);
+                using (var pen = new Pen(checkColor, 1))
+                    g.DrawRectangle(pen, checkRect);
 
             string displayText = MiscHelper.GetDisplayText(Text);
             TextRenderer.DrawText(g, displayText, Theme.Current.TextFont, textRect, textColor, ancestorBackColor, MiscHelper.GetTextFormat(CheckAlign));
@@ -114,6 +116,7 @@ namespace GALVOTRO
             ia.SetRemapTable(remapTable, ColorAdjustType.Bitmap);
             g.DrawImage(image, rect,
                 0, 0, width, height, GraphicsUnit.Pixel, ia);
+            ia.Dispose();
         }
 
         MouseState MouseState { get; set; }

@@ -62,7 +62,9 @@ namespace GALVOTRO
                 _label.Font = Theme.Current.TextFont;
                 var text = Label.ToUpper();
                 _label.Text = text;
-                var labelWidth = (int)CreateGraphics().MeasureString(text, Theme.Current.TextFont).Width + 6;
+                int labelWidth;
+                using (var graphics = CreateGraphics())
+                    labelWidth = (int)graphics.MeasureString(text, Theme.Current.TextFont).Width + 6;
                 _label.Width = labelWidth;
                 labelX = x + _label.Width + 6;
                 _label.Visible = true;
@@ -134,7 +136,7 @@ namespace GALVOTRO
             // Button at rightmost spot must be the LAST added
             if (_buttons.ContainsKey(buttonDef))
             {
-                _buttons.Remove(buttonDef);
+                RemoveButton(buttonDef, false);
             }
             _buttons.Add(buttonDef, button);
             Controls.Add(button);
@@ -145,6 +147,8 @@ namespace GALVOTRO
         {
             if (!_buttons.ContainsKey(buttonDef)) { return; }
             Controls.Remove(_buttons[buttonDef]);
+            _buttons[buttonDef].ImageList.Dispose();
+            _buttons[buttonDef].Dispose();
             _buttons.Remove(buttonDef);
             if (refresh) { Refresh(); }
         }

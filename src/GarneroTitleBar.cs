@@ -141,6 +141,15 @@ namespace GALVOTRO
             return button;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _buttonIconImageList.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private const int CloseIndex = 0, MinimizeIndex = 1, MaximizeIndex = 2, RestoreIndex = 3;
         private const int _buttonHeight = 32;
         private const int _buttonWidth = 46;

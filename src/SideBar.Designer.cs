@@ -50,6 +50,7 @@ namespace GALVOTRO
             imageList1.Images.Add(buttonParams.NormalIcon, System.Drawing.Color.Transparent);
             var hotIcon = buttonParams.HotIcon ?? buttonParams.NormalIcon;
             imageList1.Images.Add(hotIcon, System.Drawing.Color.Transparent);
+            components.Add(imageList1);
 
             int size = this.Width;
             var sidebarButton = CreateSidebarButton(0, y, size, size, buttonParams.Name, imageList1, 0);

@@ -36,6 +36,7 @@ namespace GALVOTRO.Tests
                 var presses = 0;
                 definition.Click += (s, e) => presses++;
                 comboBox.AddButton(definition);
+                comboBox.AddButton(definition);     // adding it again replaces its button
                 var button = comboBox.Controls.OfType<GarneroButton>().Single();
                 Assert.Equal(2, button.ImageList.Images.Count);
                 Assert.InRange(button.Left, Inner(comboBox).Right, comboBox.Width);
