@@ -28,7 +28,8 @@ namespace GALVOTRO
         protected static void SetPictureBoxIcon(PictureBox pictureBox, Icon icon)
         {
             pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
-            pictureBox.Image = new Icon(icon, pictureBox.Size).ToBitmap();
+            using (var sizedIcon = new Icon(icon, pictureBox.Size))
+                pictureBox.Image = sizedIcon.ToBitmap();
         }
 
         /// <summary>
