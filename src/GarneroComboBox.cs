@@ -15,7 +15,7 @@ namespace GALVOTRO
         {
             InitializeComponent();
             InitializeLabel();
-            InitializeTextBox();
+            InitializeComboBox();
             InitializeImage();
         }
 
@@ -31,7 +31,7 @@ namespace GALVOTRO
             {
                 // Must Save Text on each update, so that Form can correctly save/restore settings
                 _comboBox.Text = value;
-                _textBoxToolTip.SetToolTip(_comboBox, value);
+                _comboBoxToolTip.SetToolTip(_comboBox, value);
             }
         }
 
@@ -195,7 +195,7 @@ namespace GALVOTRO
 
         private GarneroLabelEmbedded _label;
         private GarneroComboBoxSimple _comboBox;
-        private ToolTip _textBoxToolTip;
+        private ToolTip _comboBoxToolTip;
         private PictureBox _image;
         private ToolTip _imageToolTip;
         private bool _displayImage;
@@ -213,7 +213,7 @@ namespace GALVOTRO
             Controls.Add(_label);
         }
 
-        private void InitializeTextBox()
+        private void InitializeComboBox()
         {
             _comboBox = new GarneroComboBoxSimple()
             {
@@ -226,13 +226,13 @@ namespace GALVOTRO
             _comboBox.SelectedIndexChanged += SendSelectedIndexChanged;
             Controls.Add(_comboBox);
 
-            _textBoxToolTip = new ToolTip()
+            _comboBoxToolTip = new ToolTip()
             {
                 OwnerDraw = true,
                 BackColor = Theme.Current.FieldBGC,
                 ForeColor = Theme.Current.MainTC
             };
-            _textBoxToolTip.Draw += Tooltip_Draw;
+            _comboBoxToolTip.Draw += Tooltip_Draw;
         }
 
         private void InitializeImage()
@@ -270,7 +270,7 @@ namespace GALVOTRO
         {
             try
             {
-                _textBoxToolTip.SetToolTip(_comboBox, _comboBox.Text);              // Update ToolTip on change of selected item
+                _comboBoxToolTip.SetToolTip(_comboBox, _comboBox.Text);              // Update ToolTip on change of selected item
                 if (SelectedIndexChanged != null) { SelectedIndexChanged(sender, e); }
             }
             catch (Exception ex)
