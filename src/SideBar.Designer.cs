@@ -33,31 +33,31 @@ namespace GALVOTRO
 
         public GarneroButton AddButtonToBottom(GarneroSidebarButtonParams buttonParams)
         {
-            int y = this.Height - this.Width * _nextBottonPosition - _sidebarButtonSep * (_nextBottonPosition - 1);
+            int y = this.Height - this.Width * _nextBottomPosition - _sidebarButtonSep * (_nextBottomPosition - 1);
             var sidebarButton = AddButton(buttonParams, y);
             sidebarButton.Anchor = AnchorStyles.Bottom;
-            _nextBottonPosition += 1;
+            _nextBottomPosition += 1;
             return sidebarButton;
         }
 
         private GarneroButton AddButton(GarneroSidebarButtonParams buttonParams, int y)
         {
-            var imageList1 = new ImageList()
+            var imageList = new ImageList()
                                 {
                                     ColorDepth = ColorDepth.Depth32Bit, ImageSize = buttonParams.NormalIcon.Size
                                 };
 
-            imageList1.Images.Add(buttonParams.NormalIcon, System.Drawing.Color.Transparent);
+            imageList.Images.Add(buttonParams.NormalIcon, System.Drawing.Color.Transparent);
             var hotIcon = buttonParams.HotIcon ?? buttonParams.NormalIcon;
-            imageList1.Images.Add(hotIcon, System.Drawing.Color.Transparent);
-            components.Add(imageList1);
+            imageList.Images.Add(hotIcon, System.Drawing.Color.Transparent);
+            components.Add(imageList);
 
             int size = this.Width;
-            var sidebarButton = CreateSidebarButton(0, y, size, size, buttonParams.Name, imageList1, 0);
+            var sidebarButton = CreateSidebarButton(0, y, size, size, buttonParams.Name, imageList, 0);
 
             if (buttonParams.EventHandler != null)
             {
-                sidebarButton.Click += new System.EventHandler(buttonParams.EventHandler.Invoke);
+                sidebarButton.Click += buttonParams.EventHandler;
             }
 
             this.Controls.Add(sidebarButton);
@@ -141,7 +141,7 @@ namespace GALVOTRO
         }
 
         private int _nextTopPosition;
-        private int _nextBottonPosition = 1;
+        private int _nextBottomPosition = 1;
         private const int _sidebarButtonSep = 6;
 
         private IContainer components;
