@@ -61,8 +61,6 @@ namespace GALVOTRO
             PaintTransparentBackground(e.Graphics, ClientRectangle);
 
             var graphics = e.Graphics;
-            graphics.SmoothingMode = SmoothingMode.HighQuality;
-            // The second assignment overrides the first; AntiAlias is the mode in effect.
             graphics.SmoothingMode = SmoothingMode.AntiAlias;
             graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
 
@@ -154,8 +152,6 @@ namespace GALVOTRO
         private void PaintButton(PaintEventArgs e, Graphics g, GarneroButtonState state)
         {
             var stateStyle = Theme.GetButtonStyle(GarneroButtonGroup, state);
-            // Copy of the client area; GetGraphicsPath takes a RectangleF.
-            var rect = new Rectangle(ClientRectangle.Left, ClientRectangle.Top, ClientRectangle.Width, ClientRectangle.Height);
 
             // if the fill color is transparent, go up to the parent control to try to find a valid fill (for use in the TitleBar, for example)
             var fillColor = stateStyle.FillColor;
@@ -169,14 +165,11 @@ namespace GALVOTRO
                 fillColor = Theme.Current.Layer1BGC;
             }
 
-            using (var path = GetGraphicsPath(rect, stateStyle.CornerRadius))
+            using (var path = GetGraphicsPath(ClientRectangle, stateStyle.CornerRadius))
             {
                 using (var brush = new SolidBrush(fillColor))
                 {
                     g.FillPath(brush, path);
-                    // Redundant with the using block, but harmless because Dispose can be called
-                    // twice.
-                    brush.Dispose();
                 }
                 if (stateStyle.BorderSize > 0)
                 {
@@ -240,7 +233,6 @@ namespace GALVOTRO
             }
             else if (radius > 0)
             {
-                r = new RectangleF(r.Left, r.Top, r.Width, r.Height);
                 path.AddArc(r.X, r.Y, radius, radius, 180, 90); // TL
                 path.AddArc(r.Right - radius, r.Y, radius - 1, radius, 270, 90); // TR
                 path.AddArc(r.Right - radius, r.Bottom - radius - 1, radius - 1, radius, 0, 90); // BR
