@@ -69,8 +69,7 @@ namespace GALVOTRO
             }
             catch (Exception e)
             {
-                var message = $"Failed to get button style for group '{group}' and state '{state}'";
-                MIVITIX_Logging.Log.Error(e, message);
+                MIVITIX_Logging.Log.Error(e, $"Failed to get button style for group '{group}' and state '{state}'");
             }
             // The default style reads Theme.Current at construction, so the fallback follows the
             // active theme.
@@ -253,19 +252,19 @@ namespace GALVOTRO
 
             if (!_buttonStyles.ContainsKey(group))
             {
-                var tmpStateStyle = new Dictionary<GarneroButtonState, GarneroButtonStyle> { { state, style } };
-                _buttonStyles.Add(group, tmpStateStyle);
+                var stateStyles = new Dictionary<GarneroButtonState, GarneroButtonStyle> { { state, style } };
+                _buttonStyles.Add(group, stateStyles);
             }
             else
             {
-                var tmpStateStyle = _buttonStyles[@group];
-                if (!tmpStateStyle.ContainsKey(state))
+                var stateStyles = _buttonStyles[group];
+                if (!stateStyles.ContainsKey(state))
                 {
-                    tmpStateStyle.Add(state, style);
+                    stateStyles.Add(state, style);
                 }
                 else
                 {
-                    tmpStateStyle[state] = style;
+                    stateStyles[state] = style;
                 }
             }
         }
