@@ -39,14 +39,14 @@ namespace GALVOTRO
             g.Clear(ancestorBackColor);
 
             int checkHeight = ClientRectangle.Height - 3;
-            int textX = checkHeight + 5;
+            int textX = checkHeight + _buffer;
             Rectangle textRect = new Rectangle(textX, 0, Width - textX, ClientRectangle.Height);
             Rectangle checkRect = new Rectangle(_margin, _margin, checkHeight, checkHeight);
             if (CheckAlign == ContentAlignment.MiddleRight)
             {
                 checkRect = new Rectangle(Width - checkHeight - _margin - 1, _margin, checkHeight, checkHeight);
                 textX = _margin;
-                textRect = new Rectangle(textX, 0, checkRect.X - 5, ClientRectangle.Height);
+                textRect = new Rectangle(textX, 0, checkRect.X - _buffer, ClientRectangle.Height);
             }
 
             Color textColor = Theme.Current.LabelTC;
@@ -109,13 +109,9 @@ namespace GALVOTRO
         {
             Image image = Properties.Resources.checkbox_checked;
             ImageAttributes ia = new ImageAttributes();
-            int width = image.Width;
-            int height = image.Height;
-            var remapTable = GetRemapTable(color);
-           
-            ia.SetRemapTable(remapTable, ColorAdjustType.Bitmap);
+            ia.SetRemapTable(GetRemapTable(color), ColorAdjustType.Bitmap);
             g.DrawImage(image, rect,
-                0, 0, width, height, GraphicsUnit.Pixel, ia);
+                0, 0, image.Width, image.Height, GraphicsUnit.Pixel, ia);
             ia.Dispose();
         }
 
