@@ -20,7 +20,7 @@ namespace GALVOTRO
                         "",
                         _defaultButtonOption,
                         _defaultIcon,
-                        MessageBoxDefaultButton.Button1);
+                        _defaultSelectedButton);
         }
 
         public static DialogResult Show(string message, string title)
@@ -35,7 +35,7 @@ namespace GALVOTRO
                         title,
                         _defaultButtonOption,
                         _defaultIcon,
-                        MessageBoxDefaultButton.Button1);
+                        _defaultSelectedButton);
         }
 
         public static DialogResult Show(string message, string title, MessageBoxButtons buttons)
@@ -50,7 +50,7 @@ namespace GALVOTRO
                         title,
                         buttons,
                         _defaultIcon,
-                        MessageBoxDefaultButton.Button1);
+                        _defaultSelectedButton);
         }
 
         public static DialogResult Show(string message, string title, MessageBoxButtons buttons, MessageBoxIcon icon)
@@ -65,7 +65,7 @@ namespace GALVOTRO
                         title,
                         buttons,
                         icon,
-                        MessageBoxDefaultButton.Button1);
+                        _defaultSelectedButton);
         }
 
         public static DialogResult Show(string message, string title, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
@@ -90,27 +90,27 @@ namespace GALVOTRO
 
         public static DialogResult Ask(IWin32Window parent, string question)
         {
-            return Ask(parent, question, "", "", _defaultQuestionButtonOption, _defaultQuestionIcon, MessageBoxDefaultButton.Button1);
+            return Ask(parent, question, "", "", _defaultQuestionButtonOption, _defaultQuestionIcon, _defaultSelectedButton);
         }
 
         public static DialogResult Ask(IWin32Window parent, string question, string title)
         {
-            return Ask(parent, question, title, "", _defaultQuestionButtonOption, _defaultQuestionIcon, MessageBoxDefaultButton.Button1);
+            return Ask(parent, question, title, "", _defaultQuestionButtonOption, _defaultQuestionIcon, _defaultSelectedButton);
         }
 
         public static DialogResult Ask(IWin32Window parent, string question, string title, string preamble)
         {
-            return Ask(parent, question, title, preamble, _defaultQuestionButtonOption, _defaultQuestionIcon, MessageBoxDefaultButton.Button1);
+            return Ask(parent, question, title, preamble, _defaultQuestionButtonOption, _defaultQuestionIcon, _defaultSelectedButton);
         }
 
         public static DialogResult Ask(IWin32Window parent, string question, string title, string preamble, MessageBoxButtons buttons)
         {
-            return Ask(parent, question, title, preamble, buttons, _defaultQuestionIcon, MessageBoxDefaultButton.Button1);
+            return Ask(parent, question, title, preamble, buttons, _defaultQuestionIcon, _defaultSelectedButton);
         }
 
         public static DialogResult Ask(IWin32Window parent, string question, string title, string preamble, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
-            return Ask(parent, question, title, preamble, buttons, icon, MessageBoxDefaultButton.Button1);
+            return Ask(parent, question, title, preamble, buttons, icon, _defaultSelectedButton);
         }
 
         public static DialogResult Ask(IWin32Window parent, string question, string title, string preamble, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
@@ -121,12 +121,12 @@ namespace GALVOTRO
 
         public static DialogResult Ask(IWin32Window parent, string question, string title, string preamble, string button1Text, string button2Text)
         {
-            return Ask(parent, question, title, preamble, button1Text, button2Text, "", _defaultQuestionButtonOption, _defaultQuestionIcon, MessageBoxDefaultButton.Button1);
+            return Ask(parent, question, title, preamble, button1Text, button2Text, "", _defaultQuestionButtonOption, _defaultQuestionIcon, _defaultSelectedButton);
         }
 
         public static DialogResult Ask(IWin32Window parent, string question, string title, string preamble, string button1Text, string button2Text, string button3Text)
         {
-            return Ask(parent, question, title, preamble, button1Text, button2Text, button3Text, MessageBoxButtons.YesNoCancel, _defaultQuestionIcon, MessageBoxDefaultButton.Button1);
+            return Ask(parent, question, title, preamble, button1Text, button2Text, button3Text, MessageBoxButtons.YesNoCancel, _defaultQuestionIcon, _defaultSelectedButton);
         }
 
         public static DialogResult Ask(IWin32Window parent, string question, string title, string preamble,
