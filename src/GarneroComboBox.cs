@@ -62,10 +62,8 @@ namespace GALVOTRO
                 _label.Font = Theme.Current.TextFont;
                 var text = Label.ToUpper();
                 _label.Text = text;
-                int labelWidth;
                 using (var graphics = CreateGraphics())
-                    labelWidth = (int)graphics.MeasureString(text, Theme.Current.TextFont).Width + 6;
-                _label.Width = labelWidth;
+                    _label.Width = (int)graphics.MeasureString(text, Theme.Current.TextFont).Width + 6;
                 labelX = x + _label.Width + 6;
                 _label.Visible = true;
             }
