@@ -164,8 +164,7 @@ namespace GALVOTRO
         private GarneroButton _closeButton;
 
         /// <summary>
-        /// Rebuilt in every constructor, so each new banner replaces the list earlier banners'
-        /// buttons were created from.
+        /// Built by the first banner's constructor and shared by every banner after it.
         /// </summary>
         private static ImageList _buttonIconImageList;        // Static so that all buttons use the same image list
 
