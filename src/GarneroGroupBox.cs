@@ -25,7 +25,7 @@ namespace GALVOTRO
             }
             catch (Exception exc)
             {
-                MIVITIX_Logging.Log.Error(exc, "Error during GarneroLabel_HandleCreated");
+                MIVITIX_Logging.Log.Error(exc, "Error during GarneroGroupBox_HandleCreated");
             }
         }
     }
